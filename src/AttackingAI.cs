@@ -256,9 +256,6 @@ public class AttackingAI : MonoBehaviour
         Destroy(gameObject, 5);
     }
 
-    /// <summary>
-    /// Unlike BodyDeath, this path neither raises EnemyKillCount nor hides the minimap item.
-    /// </summary>
     public void HedDeath()
     {
         Audio.clip = null;
@@ -275,6 +272,8 @@ public class AttackingAI : MonoBehaviour
         agent.speed = 0;
         GetComponent<AttackingAI>().enabled = false;
         GetComponent<BoxCollider>().enabled = false;
+        GetComponent<bl_MiniMapItem>().HideItem();
+        GameManager.EnemyKillCount++;
         Destroy(gameObject, 5);
     }
 }

@@ -102,8 +102,8 @@ public class PlayerMovement : MonoBehaviour {
 		// loads.
 		timer=ButtonClickCount=count=0;
 		PlayerStamna=PlayerHealth=100;
-		PlayerAttack=PlayerHit=IsPunch=IsKick=ObjectMove=buttoncheck=batcheck=IsCrack=InAir=DeathCheck=IsHit=CameraPosition=ObjectThrow=EmptyHand=PlayerStamnaReduce=IsStamna=false;
-		IsJumpMark=IsPunchSound=IsKickSound=audiocheck=true;
+		PlayerAttack=PlayerHit=IsPunch=IsKick=ObjectMove=buttoncheck=batcheck=IsCrack=InAir=IsHit=CameraPosition=ObjectThrow=EmptyHand=PlayerStamnaReduce=IsStamna=false;
+		DeathCheck=IsJumpMark=IsPunchSound=IsKickSound=audiocheck=true;
 		PlayerAnimator=GetComponent<Animator>();
 		PlayeRigidbody=GetComponent<Rigidbody>();
 		Camerascript=GameObject.FindGameObjectWithTag("MainCamera").GetComponent<v3rdPersonCamera>();
@@ -201,6 +201,7 @@ public class PlayerMovement : MonoBehaviour {
 		#region  Jump Crack on the ground
 		// Runs on the first grounded frame after InAir was set; InAir is cleared so it fires once
 		// per landing.
+		if(!PlayerAnimator.GetBool("IsGrounded")) InAir=true;
 		if(PlayerAnimator.GetBool("IsGrounded") && InAir) 
 		{
 			// IsJumpMark limits the crack and landing sound to one per second; JumpCheckFnc sets
@@ -227,8 +228,7 @@ public class PlayerMovement : MonoBehaviour {
 		}
 		#endregion
 		#region Player is Death
-		// Death needs DeathCheck as well, and Start leaves it false, so the death animation only
-		// plays after other code sets it.
+		// DeathCheck lets the death animation and the kinematic body happen once.
 		if(PlayerHealth<=0 && DeathCheck)
 		{
 			PlayerAnimator.SetBool("Death",true);
