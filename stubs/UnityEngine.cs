@@ -113,13 +113,10 @@ namespace UnityEngine
 		internal static void Later(Object target, float delay) => destroys.Add((target, time + delay));
 
 		/// <summary>Calls a script's method by name, private ones too, as the engine does.</summary>
-		public static bool Send(Component script, string method, params object[] args)
-		{
-			MethodInfo m = script.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-				.FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args.Length);
-			m?.Invoke(script, BindingFlags.DoNotWrapExceptions, null, args, null);
-			return m != null;
-		}
+		static void Send(Component script, string method, params object[] args)
+			=> script.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+				.FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args.Length)
+				?.Invoke(script, BindingFlags.DoNotWrapExceptions, null, args, null);
 
 		internal static void SendAll(GameObject target, string method, params object[] args)
 		{
@@ -244,7 +241,6 @@ namespace UnityEngine
 	{
 		public GameObject gameObject;
 		public Transform transform => gameObject.transform;
-		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
 		public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
 		public T GetComponentInParent<T>() where T : Component => gameObject.GetComponentInParent<T>();
 		public T[] GetComponentsInChildren<T>() where T : Component => gameObject.GetComponentsInChildren<T>();
@@ -312,7 +308,6 @@ namespace UnityEngine
 	{
 		public float x, y, z;
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public static Vector3 zero => new Vector3(0, 0, 0);
 		public float sqrMagnitude => x * x + y * y + z * z;
 		public float magnitude => MathF.Sqrt(sqrMagnitude);
 		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);

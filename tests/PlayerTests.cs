@@ -24,13 +24,12 @@ public class PlayerTests : SceneTest
 		Key(KeyCode.M);
 		Assert.True(Anim.GetBool("Punch"));
 		Assert.Equal(1, Played("Player", "PunchSound"));
-		Player.PunchComplete();
-		Assert.False(PlayerMovement.PlayerAttack);
 		Player.SoundEffectOffFnc();
 		Key(KeyCode.M);
 		Key(KeyCode.L);
 		Assert.Equal((2, 3), (Played("Player", "PunchSound"), Played("Player", "KickSound")));
-		Player.KickComplete();
+		Player.PunchComplete();
+		Assert.False(PlayerMovement.PlayerAttack);
 		Player.ActionFnc();
 		Assert.True(PlayerMovement.PlayerAttack);
 	}

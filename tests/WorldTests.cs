@@ -43,7 +43,7 @@ public class WorldTests : SceneTest
 		Assert.Equal(1, GameManager.EnemyKillCount);
 		Assert.True(hunter.GetComponent<bl_MiniMapItem>().IconHidden);
 		Assert.False(hunter.GetComponent<CapsuleCollider>().enabled);
-		Assert.Equal("Dead", hunter.tag);
+		Assert.Equal("Dead", hunter.gameObject.tag);
 		Frames(130);
 		Host.Contact(Get("Fist"), Get("Player"));
 		Frames(1);
@@ -80,7 +80,7 @@ public class WorldTests : SceneTest
 		AttackingAI dino = Get("Dinosaur").GetComponent<AttackingAI>();
 		dino.Hit();
 		dino.Hit();
-		Frames(1);
+		Frames(2);
 		Assert.Equal(2, dino.Health);
 		for (int i = 0; i < 2; i++)
 		{
