@@ -141,8 +141,8 @@ public class EnemyAI : MonoBehaviour
             {
                 HitAudioSource.PlayOneShot(HitSound);
                 audiocheck = false;
+                Invoke("HitSoundPlay", 2f);
             }
-            Invoke("HitSoundPlay", 2f);
         }
     }
 
@@ -155,8 +155,8 @@ public class EnemyAI : MonoBehaviour
             {
                 HitAudioSource.PlayOneShot(HitSound);
                 audiocheck = false;
+                Invoke("HitSoundPlay", 2f);
             }
-            Invoke("HitSoundPlay", 2f);
         }
     }
     public void HitSoundPlay()

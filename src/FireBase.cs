@@ -11,7 +11,7 @@ public class FireBase : MonoBehaviour
           );
     }
     /// <summary>
-    /// Logs a level-up with level number, name and time as a float; "Time Spend" is a custom
+    /// Logs a level-up with level number, name and time as a float; "Time_Spend" is a custom
     /// parameter name.
     /// </summary>
     public void AnalyticsLevelup(int LevelNo, string LevelName, float Time)
@@ -20,7 +20,7 @@ public class FireBase : MonoBehaviour
        FirebaseAnalytics.EventLevelUp,
        new Parameter(FirebaseAnalytics.ParameterLevel, LevelNo),
        new Parameter(FirebaseAnalytics.ParameterItemName, LevelName),
-       new Parameter("Time Spend", Time)
+       new Parameter("Time_Spend", Time)
         );
     }
 

@@ -102,7 +102,7 @@ public class PlayerMovement : MonoBehaviour {
 		// loads.
 		timer=ButtonClickCount=count=0;
 		PlayerStamna=PlayerHealth=100;
-		PlayerAttack=PlayerHit=IsPunch=IsKick=ObjectMove=buttoncheck=batcheck=IsCrack=InAir=IsHit=CameraPosition=ObjectThrow=EmptyHand=PlayerStamnaReduce=IsStamna=false;
+		PlayerAttack=PlayerHit=IsPunch=IsKick=ObjectMove=buttoncheck=batcheck=IsCrack=InAir=IsHit=CameraPosition=ObjectThrow=EmptyHand=PlayerStamnaReduce=IsStamna=FireGhola=false;
 		DeathCheck=IsJumpMark=IsPunchSound=IsKickSound=audiocheck=true;
 		PlayerAnimator=GetComponent<Animator>();
 		PlayeRigidbody=GetComponent<Rigidbody>();
@@ -500,7 +500,7 @@ public class PlayerMovement : MonoBehaviour {
 	{
 		HitAudioSource.Stop();
 		PlayerAnimator.SetBool("stamna",false);
-		IsStamna=false;
+		IsStamna=FireGhola=false;
 		Particle.SetActive(false);
 	}
 	#endregion
@@ -585,8 +585,8 @@ public class PlayerMovement : MonoBehaviour {
 			{
 				HitAudioSource.PlayOneShot (HitSound);
 				audiocheck = false;
+				Invoke ("HitSoundPlay", 2f);
 			}
-			Invoke ("HitSoundPlay", 2f);
 		}
 	#endregion
 	public void HitcheckFnc()

@@ -1,5 +1,7 @@
 // A stand-in for the Firebase Analytics service (namespaces Firebase and Firebase.Analytics): each
-// logged event is recorded with its parameters, and printed; nothing is sent anywhere.
+// logged event is recorded with its parameters, and printed; nothing is sent anywhere. As the service
+// does, a parameter whose name is not 1-40 letters, digits and underscores, starting with a letter, is
+// dropped.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -27,6 +29,7 @@ namespace Firebase.Analytics
 
 		public static void LogEvent(string name, params Parameter[] parameters)
 		{
+			parameters = parameters.Where(p => p.Name.Length <= 40 && char.IsAsciiLetter(p.Name[0]) && p.Name.All(c => char.IsAsciiLetterOrDigit(c) || c == '_')).ToArray();
 			Events.Add((name, parameters));
 			UnityEngine.Host.Note("analytics: " + string.Join(" ", parameters.Select(p => p.ToString()).Prepend(name)));
 		}

@@ -184,7 +184,7 @@ public class LevelTests : SceneTest
 		analytics.EventShare("level", "L3");
 		analytics.EventSelectContent("bat", "B1");
 		Assert.Equal(new[] { "app_open", "level_up", "share", "select_content" }, Firebase.Analytics.FirebaseAnalytics.Events.Select(e => e.name));
-		Assert.Equal(new[] { "level=3", "item_name=Trees", "Time Spend=42.5", "content_type=level", "item_id=L3", "content_type=bat", "item_id=B1" },
+		Assert.Equal(new[] { "level=3", "item_name=Trees", "Time_Spend=42.5", "content_type=level", "item_id=L3", "content_type=bat", "item_id=B1" },
 			Firebase.Analytics.FirebaseAnalytics.Events.SelectMany(e => e.parameters.Select(p => p.ToString())));
 	}
 }

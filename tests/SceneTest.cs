@@ -12,8 +12,8 @@ public abstract class SceneTest
 	protected SceneTest()
 	{
 		Host.Reset();
-		// A new run of the game starts with these false; a former test's throw may have left them set.
-		PlayerMovement.FireGhola = ParticleCollision.FireballDestroy = false;
+		// A new run of the game starts with this false; a former test's throw may have left it set.
+		ParticleCollision.FireballDestroy = false;
 	}
 
 	protected static GameObject Get(string name) => GamePlayScene.Get(name);
