@@ -500,7 +500,7 @@ public class PlayerMovement : MonoBehaviour {
 	{
 		HitAudioSource.Stop();
 		PlayerAnimator.SetBool("stamna",false);
-		IsStamna=FireGhola=false;
+		IsStamna=false;
 		Particle.SetActive(false);
 	}
 	#endregion
