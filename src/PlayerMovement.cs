@@ -328,7 +328,7 @@ public class PlayerMovement : MonoBehaviour {
 			// loses its FireBall(Clone) instead.
 			if(RightHand.transform.childCount==0)
 			{
-				Temp=Instantiate(FireParticle,RightHand.transform.position,RightHand.transform.rotation) as GameObject;
+				Temp=Instantiate(FireParticle,RightHand.transform.position,RightHand.transform.rotation);
 				Temp.transform.parent=RightHand.transform;
 			}
 			else if(RightHand.transform.childCount>0)
@@ -348,12 +348,12 @@ public class PlayerMovement : MonoBehaviour {
 		{
 			if(Temp)
 			{
-				CapsuleCollider Collider=Temp.AddComponent<CapsuleCollider>()as CapsuleCollider;
+				CapsuleCollider Collider=Temp.AddComponent<CapsuleCollider>();
 				Collider.isTrigger=true;
 				Temp.GetComponent<CapsuleCollider>().radius=0.22f;
 				Temp.GetComponent<CapsuleCollider>().height=0.22f;
-				Rigidbody f=Temp.AddComponent<Rigidbody>()as Rigidbody;
-				f.useGravity=false;
+				Rigidbody FireRigidbody=Temp.AddComponent<Rigidbody>();
+				FireRigidbody.useGravity=false;
 			}
 			IsFire=false;
 
