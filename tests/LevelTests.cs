@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 1-7 and 20: menu, level setup, sound, completion, cash, timer, rate-us, analytics.</summary>
+/// <summary>The menu, level setup, sound, completion, cash, timer, rate-us, analytics.</summary>
 public class LevelTests : SceneTest
 {
 	[Fact]

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using Invector.CharacterController;
 using Xunit;
 
-/// <summary>Jobs 8-14 and 18: the player's attacks, fireball, stamina, hits, landing, aim, bat and throw.</summary>
+/// <summary>The player's attacks, fireball, stamina, hits, landing, aim, bat and throw.</summary>
 public class PlayerTests : SceneTest
 {
 	public PlayerTests() => GamePlayScene.StartLevel(1);

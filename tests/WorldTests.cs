@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 15-17 and 19: the hunter, the dinosaur and spider, the cars and the effects.</summary>
+/// <summary>The hunter, the dinosaur and spider, the cars and the effects.</summary>
 public class WorldTests : SceneTest
 {
 	public WorldTests() => GamePlayScene.StartLevel(1);
