@@ -29,7 +29,7 @@ namespace Firebase.Analytics
 
 		public static void LogEvent(string name, params Parameter[] parameters)
 		{
-			parameters = parameters.Where(p => p.Name.Length <= 40 && char.IsAsciiLetter(p.Name[0]) && p.Name.All(c => char.IsAsciiLetterOrDigit(c) || c == '_')).ToArray();
+			parameters = parameters.Where(p => p.Name.Length is > 0 and <= 40 && char.IsAsciiLetter(p.Name[0]) && p.Name.All(c => char.IsAsciiLetterOrDigit(c) || c == '_')).ToArray();
 			Events.Add((name, parameters));
 			UnityEngine.Host.Note("analytics: " + string.Join(" ", parameters.Select(p => p.ToString()).Prepend(name)));
 		}
